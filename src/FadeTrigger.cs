@@ -1,0 +1,32 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FadeTrigger : MonoBehaviour {
+
+    public AudioSource[] audioData;
+
+    public float secondsToFade;
+
+    public Collider thisCollider;
+
+    private void OnTriggerEnter(Collider other)
+    {
+        StartCoroutine(AudioFadeOut());
+    }
+
+    private IEnumerator AudioFadeOut() {
+        for (int i = 0; i < audioData.Length; i++) {
+            while (audioData[i].volume > 0.01f) {
+                audioData[i].volume -= Time.deltaTime / secondsToFade;
+
+                yield return null;
+            }
+
+            audioData[i].volume = 0;
+            audioData[i].Stop();
+
+            thisCollider.enabled = false;
+        }
+    }
+}
