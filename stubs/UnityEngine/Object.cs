@@ -69,7 +69,8 @@ namespace UnityEngine
         public void SetActive(bool value) => activeSelf = value;
         public bool CompareTag(string t) => tag == t;
 
-        public T AddComponent<T>() where T : Component => (T)Attach((Component)Activator.CreateInstance(typeof(T)));
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type) => Attach((Component)Activator.CreateInstance(type));
 
         internal Component Attach(Component c)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +39,32 @@ public abstract class World : IDisposable
     }
 
     protected static T Make<T>(string name = "Object") where T : Component => GameplayScene.Make<T>(name);
+
+    /// <summary>A script whose unset engine fields each get an object of their own, as the scene's objects.</summary>
+    protected static T Wired<T>(string name = "Object") where T : Component
+    {
+        T script = Make<T>(name);
+        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            Type type = f.FieldType;
+            if (f.GetValue(script) != null || type.Assembly != typeof(GameObject).Assembly) continue;
+            var owner = new GameObject(f.Name);
+            f.SetValue(script, type == typeof(GameObject) ? owner : type == typeof(Transform) ? owner.transform
+                : typeof(Component).IsAssignableFrom(type) ? owner.AddComponent(type) : Activator.CreateInstance(type));
+        }
+        return script;
+    }
+
+    /// <summary>Puts the interactable in front of the player, presses E, and moves it away again.</summary>
+    protected static void Use(Component interactable)
+    {
+        interactable.gameObject.layer = GameplayScene.InteractableLayer;
+        if (interactable.GetComponent<Collider>() == null) interactable.gameObject.AddComponent<BoxCollider>();
+        interactable.transform.position = new Vector3(0, 1.6f, 1);
+        Frame(KeyCode.E);
+        interactable.transform.position = new Vector3(0, -100, 0);
+        Frame();
+    }
 
     public void Dispose()
     {
