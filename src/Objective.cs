@@ -213,5 +213,7 @@ public class Objective : MonoBehaviour
         objectiveSP.text = "";
         objectiveBR.text = "";
         objectiveIN.text = "";
+        // Update writes the text every frame, so it stops here to keep the objective cleared.
+        enabled = false;
     }    
 }
