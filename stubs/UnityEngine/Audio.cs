@@ -14,9 +14,8 @@ namespace UnityEngine
         public bool ignoreListenerPause;
         public bool ignoreListenerVolume;
         public bool isPlaying { get; private set; }
-        /// <summary>The last clip given to PlayOneShot, and its volume.</summary>
+        /// <summary>The last clip given to PlayOneShot.</summary>
         public AudioClip lastOneShot { get; private set; }
-        public float lastOneShotVolume { get; private set; }
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
@@ -25,7 +24,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             lastOneShot = clip;
-            lastOneShotVolume = volumeScale;
         }
 
         /// <summary>Plays the clip from a new object named "One shot audio" at the position.</summary>

@@ -5,10 +5,9 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space,
+        None, Return, Escape, Space,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        LeftShift, LeftControl, UpArrow, DownArrow, RightArrow, LeftArrow,
-        Mouse0, Mouse1, Mouse2,
+        LeftControl, Mouse0, Mouse1, Mouse2,
     }
 
     public static class Input

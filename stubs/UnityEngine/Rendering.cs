@@ -31,7 +31,6 @@ namespace UnityEngine
         readonly Dictionary<string, int> ints = new();
 
         public void SetTrigger(string name) => bools[name] = true;
-        public void ResetTrigger(string name) => bools[name] = false;
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.GetValueOrDefault(name);
         public void SetInteger(string name, int value) => ints[name] = value;
