@@ -41,7 +41,7 @@ namespace UnityEngine
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             foreach (Component c in original.components.Where(c => c is not Transform))
-                copy.Attach(c.CloneFor(copy));
+                copy.Attach(c.Clone());
             copy.SetActive(original.activeSelf);
             return copy;
         }
@@ -102,7 +102,7 @@ namespace UnityEngine
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-        internal Component CloneFor(GameObject owner) => (Component)MemberwiseClone();
+        internal Component Clone() => (Component)MemberwiseClone();
     }
 
     public class Behaviour : Component
