@@ -10,6 +10,7 @@ using UnityEngine;
 // A line names the keys held in that frame (KeyCode names) and may set axes ("Mouse X=30");
 // "click Class.Method [number]" calls that public method on the scene's component first.
 GameplayScene scene = GameplayScene.Build();
+var axisSetting = new Regex(@"(Mouse [XY]|\w+)=(\S+)");
 string line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -25,11 +26,11 @@ while ((line = Console.ReadLine()) != null)
     }
     else
     {
-        foreach (Match axis in Regex.Matches(line, @"(Mouse [XY]|\w+)=(\S+)"))
+        foreach (Match axis in axisSetting.Matches(line))
         {
             Input.SetAxis(axis.Groups[1].Value, float.Parse(axis.Groups[2].Value, CultureInfo.InvariantCulture));
         }
-        string keys = Regex.Replace(line, @"(Mouse [XY]|\w+)=(\S+)", "");
+        string keys = axisSetting.Replace(line, "");
         Input.Hold(keys.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(Enum.Parse<KeyCode>).ToArray());
     }
     Engine.Step(1f / 60f);
