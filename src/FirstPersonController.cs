@@ -24,11 +24,11 @@ public class FirstPersonController : MonoBehaviour
         float vertical = m_CinematicWalking ? 1f : Input.GetAxis("Vertical");
         float horizontal = Input.GetAxis("Horizontal");
 
-        // Walking stays on the ground plane whatever the pitch of the view.
-        Vector3 forward = transform.forward;
-        forward.y = 0;
+        // Walking stays on the ground plane whatever the pitch of the view: the view's right axis
+        // stays level, and the way the player faces is a quarter turn left of it, even looking straight up.
         Vector3 right = transform.right;
         right.y = 0;
+        Vector3 forward = Quaternion.AngleAxis(-90f, Vector3.up) * right;
         Vector3 move = forward.normalized * vertical + right.normalized * horizontal;
         transform.position += move * m_WalkSpeed * Time.deltaTime;
     }
@@ -36,7 +36,7 @@ public class FirstPersonController : MonoBehaviour
 
 /// <summary>
 /// Turns the view with the mouse: yaw about the world's up axis, pitch about the view's own right
-/// axis, each scaled by its sensitivity.
+/// axis, each scaled by its sensitivity. The pitch stops at straight up and straight down.
 /// </summary>
 [Serializable]
 public class MouseLook
@@ -48,6 +48,8 @@ public class MouseLook
     {
         float yRot = Input.GetAxis("Mouse X") * XSensitivity;
         float xRot = Input.GetAxis("Mouse Y") * YSensitivity;
+        float pitch = Mathf.Asin(Mathf.Clamp(character.forward.y, -1f, 1f)) * Mathf.Rad2Deg;
+        xRot = Mathf.Clamp(xRot, -90f - pitch, 90f - pitch);
 
         character.localRotation = Quaternion.Euler(0f, yRot, 0f) * character.localRotation * Quaternion.Euler(-xRot, 0f, 0f);
     }

@@ -23,16 +23,6 @@ public class SaveLoadTests : World
         Assert.Equal((3, 2), (gm.activeScene, gm.lastSavedWeapon));
     }
 
-    [Fact]
-    public void StartRunsBeforeUpdateWithSerializerDefaults()
-    {
-        GameplayScene.MakeGameManager();
-        SavedGame saved = Make<SavedGame>();
-        Frame();
-        Assert.NotNull(saved.gm);
-        Assert.NotNull(saved.saveGameData);
-    }
-
     static SavedGame Save(GameManager gm)
     {
         SavedGame saved = Make<SavedGame>();

@@ -298,5 +298,16 @@ public class SceneTests : World
         freeze.StartTime();
         Frame();
         Assert.Equal((1f, 2f), (Time.timeScale, scene.fpc.m_MouseLook.XSensitivity));
+
+        // Looking up past vertical holds the view straight up, and W still walks the way the player faced.
+        scene.fpc.m_NoWalking = false;
+        for (int i = 0; i < 5; i++)
+        {
+            Input.SetAxis("Mouse Y", 10);
+            Frame();
+        }
+        Assert.Equal(1f, (player.rotation * Vector3.forward).y, 3);
+        Wait(0.5f, KeyCode.W);
+        Assert.Equal(7.5f, player.position.x, 3);
     }
 }
