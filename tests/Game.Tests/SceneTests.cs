@@ -294,7 +294,7 @@ public class SceneTests : World
         Assert.Equal((0f, 0f, 0f), (Time.timeScale, scene.fpc.m_MouseLook.XSensitivity, scene.fpc.m_MouseLook.YSensitivity));
         Input.SetAxis("Mouse X", 45);
         Frame();
-        Assert.Equal(1f, (player.rotation * Vector3.forward).x, 3);
+        Assert.Equal(1f, player.forward.x, 3);
         freeze.StartTime();
         Frame();
         Assert.Equal((1f, 2f), (Time.timeScale, scene.fpc.m_MouseLook.XSensitivity));
@@ -306,7 +306,7 @@ public class SceneTests : World
             Input.SetAxis("Mouse Y", 10);
             Frame();
         }
-        Assert.Equal(1f, (player.rotation * Vector3.forward).y, 3);
+        Assert.Equal(1f, player.forward.y, 3);
         Wait(0.5f, KeyCode.W);
         Assert.Equal(7.5f, player.position.x, 3);
     }
