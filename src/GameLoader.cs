@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Audio;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
 public class GameLoader : MonoBehaviour
@@ -43,10 +42,9 @@ public class GameLoader : MonoBehaviour
 
     public void LoadFromFile()
     {
-        BinaryFormatter formatter = new BinaryFormatter();
-        FileStream loadFile = File.Open(saveDirectory + "/" + saveName + ".bin", FileMode.Open);
+        using FileStream loadFile = File.Open(saveDirectory + "/" + saveName + ".bin", FileMode.Open);
 
-        SaveGameData saveGameData = (SaveGameData)formatter.Deserialize(loadFile);
+        SaveGameData saveGameData = SaveGameData.Read(loadFile);
 
         gm.lastSavedAddress = saveGameData.lastSavedAddress;
         gm.quality = saveGameData.quality;
@@ -67,10 +65,9 @@ public class GameLoader : MonoBehaviour
 
     public void LoadLanguage()
     {
-        BinaryFormatter formatter = new BinaryFormatter();
-        FileStream loadFile = File.Open(saveDirectory + "/" + saveName + ".bin", FileMode.Open);
+        using FileStream loadFile = File.Open(saveDirectory + "/" + saveName + ".bin", FileMode.Open);
 
-        SaveGameData saveGameData = (SaveGameData)formatter.Deserialize(loadFile);
+        SaveGameData saveGameData = SaveGameData.Read(loadFile);
 
         gm.langType = saveGameData.langType;
 
