@@ -57,6 +57,7 @@ public class GunSystem : MonoBehaviour
     public TextMeshProUGUI ammoTextIN;
     public float rTimer;
     public float checkTimer;
+    private float nextAutoReload;
 
     public float[] animNums;
     public GameObject[] muzzleFlash;
@@ -132,10 +133,11 @@ public class GunSystem : MonoBehaviour
             }
         }
 
-        // This runs every frame while the magazine is empty, starting a new auto-reload coroutine
-        // each time until ammo changes.
-        if (ammo == 0 && reserveAmmo > 0)
+        // While the magazine is empty, a new auto-reload starts only once the last one has had its
+        // wait and reload time, so they do not overlap.
+        if (ammo == 0 && reserveAmmo > 0 && Time.time >= nextAutoReload)
         {
+            nextAutoReload = Time.time + animNums[0] + animNums[1];
             StartCoroutine(OnKeyPressedOnly());
         }
 

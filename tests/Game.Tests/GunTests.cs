@@ -122,6 +122,10 @@ public class GunTests : World
         Assert.False(Gun.canFireGun || Gun.bullets[0].activeSelf);
         Wait(0.6f);
         Assert.True(Gun.isReloading);
+        Wait(1.3f);
+        scene.gunEvents.SubtractReserveAmmo();
+        Wait(0.5f);
+        Assert.False(Gun.isReloading);
     }
 
     [Fact]
