@@ -50,6 +50,7 @@ public class SealInteract : Interactable
     private Animator m_AnimatorIN;
     
     private bool CR_running;
+    private bool sealActivated;
     
     private void Start()
     {
@@ -66,9 +67,13 @@ public class SealInteract : Interactable
         }
         
         sealAnim.SetBool("sealActivated", true);
-        // Each call adds one. After four calls SealCounter enables the restaurant, the gun trigger
-        // and the blocker.
-        sc.sealNum++;
+        // Each seal adds one, on its first use only. After four seals SealCounter enables the
+        // restaurant, the gun trigger and the blocker.
+        if (sealActivated == false)
+        {
+            sc.sealNum++;
+            sealActivated = true;
+        }
         
         for (int i1 = 0; i1 < pauseObjective.Length; i1++)
         {

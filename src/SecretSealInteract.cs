@@ -4,7 +4,7 @@ using TMPro;
 using System.Collections.Generic;
 
 /// <summary>
-/// Activates one seal, adds to the shared count and shows its message in all eight language texts.
+/// Activates one seal, adds to the shared count once and shows its message in all eight language texts.
 /// </summary>
 public class SecretSealInteract : Interactable
 {
@@ -44,6 +44,7 @@ public class SecretSealInteract : Interactable
     private Animator m_AnimatorIN;
     public Animator sealAnim;
     private bool CR_running;
+    private bool sealActivated;
     void Start(){
         // Taken from the shared instance in Start, replacing any inspector value.
         gm = GameManager.gameManagerInstance;
@@ -54,7 +55,10 @@ public class SecretSealInteract : Interactable
     protected override void Interact()
     {
         sealAnim.SetBool("sealActivated",true);
-        ss.sealNum+=1;
+        if(!sealActivated){
+            ss.sealNum+=1;
+            sealActivated = true;
+        }
         interactText.text = text;
         interactTextJP.text = textJP;
         interactTextSC.text = textSC;

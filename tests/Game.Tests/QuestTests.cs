@@ -151,12 +151,13 @@ public class QuestTests : World
     {
         SealCounter counter = Wired<SealCounter>();
         foreach (GameObject o in new[] { counter.seal2, counter.seal3, counter.seal4, counter.restaurantObj, counter.gunTrigger }) o.SetActive(false);
-        SealInteract seal = Wired<SealInteract>();
-        seal.sc = counter;
-        Use(seal);
-        Assert.True(counter.seal2.activeSelf && counter.canvasUpdate.activeSelf && seal.sealAnim.GetBool("sealActivated"));
+        SealInteract[] seals = Enumerable.Range(0, 4).Select(i => Wired<SealInteract>()).ToArray();
+        foreach (SealInteract seal in seals) seal.sc = counter;
+        Use(seals[0]);
+        Use(seals[0]);
+        Assert.True(counter.seal2.activeSelf && counter.canvasUpdate.activeSelf && seals[0].sealAnim.GetBool("sealActivated"));
         Assert.False(counter.seal3.activeSelf);
-        for (int i = 0; i < 3; i++) Use(seal);
+        foreach (SealInteract seal in seals.Skip(1)) Use(seal);
         Assert.True(counter.seal4.activeSelf && counter.restaurantObj.activeSelf && counter.gunTrigger.activeSelf);
 
         SealAppear appear = Wired<SealAppear>();
@@ -173,11 +174,12 @@ public class QuestTests : World
     {
         SecretSeal counter = Wired<SecretSeal>();
         counter.mysteryObj.SetActive(false);
-        SecretSealInteract seal = Wired<SecretSealInteract>();
-        seal.ss = counter;
-        for (int i = 0; i < 3; i++) Use(seal);
+        SecretSealInteract[] seals = Enumerable.Range(0, 4).Select(i => Wired<SecretSealInteract>()).ToArray();
+        foreach (SecretSealInteract seal in seals) seal.ss = counter;
+        for (int i = 0; i < 3; i++) Use(seals[i]);
+        Use(seals[2]);
         Assert.True(counter.seal4.activeSelf && counter.restaurantObj.activeSelf);
-        Use(seal);
+        Use(seals[3]);
         Assert.False(counter.restaurantObj.activeSelf);
         Assert.True(counter.mysteryObj.activeSelf && counter.sandTrigger.activeSelf);
     }
