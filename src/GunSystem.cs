@@ -329,13 +329,13 @@ public class GunSystem : MonoBehaviour
 
         // Damage lands only if no obstruction or interactable is hit along the ray first. rayHit
         // keeps whatever the last raycast that ran stored, which is where the bullet hole is
-        // placed.
+        // placed; when that raycast hit nothing, no hole is left.
         if (!Physics.Raycast(fpsCam.transform.position, direction, out rayHit, range, obstructionMask) && !Physics.Raycast(fpsCam.transform.position, direction, out rayHit, range, InteractMask) && Physics.Raycast(fpsCam.transform.position, direction, out rayHit, range, whatIsEnemy) && rayHit.collider.CompareTag("Enemy"))
         {
             rayHit.collider.GetComponent<Enemy>().TakeDamage(damage);
         }
 
-        if (isReloading == false)
+        if (isReloading == false && rayHit.collider != null)
         {
             Instantiate(bulletHoleGraphic, rayHit.point, Quaternion.Euler(0, 180, 0));
         }

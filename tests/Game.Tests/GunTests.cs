@@ -29,12 +29,19 @@ public class GunTests : World
     }
 
     [Fact]
-    public void WallBetweenBlocksTheDamage()
+    public void WallBetweenBlocksTheDamageAndAMissLeavesNoHole()
     {
-        new GameObject("Wall").AddComponent<BoxCollider>().transform.position = new Vector3(5, 1.6f, 0);
-        TurnToEnemy();
+        Input.SetAxis("Mouse X", -45);
+        Frame();
         Frame(KeyCode.Mouse0);
-        Assert.Equal((7, 100f), (Gun.ammo, scene.enemy.health));
+        Assert.Equal(7, Gun.ammo);
+        Assert.Null(GameObject.Find("Bullet Hole(Clone)"));
+        Wait(0.2f);
+        new GameObject("Wall").AddComponent<BoxCollider>().transform.position = new Vector3(5, 1.6f, 0);
+        Input.SetAxis("Mouse X", 90);
+        Frame();
+        Frame(KeyCode.Mouse0);
+        Assert.Equal((6, 100f), (Gun.ammo, scene.enemy.health));
     }
 
     [Fact]
