@@ -46,8 +46,9 @@ public class OpeningLoad : MonoBehaviour
 
     public void LoadGame()
     {
-        sfxMixer.SetFloat("SFXVol", gm.sfxVol);
-        musicMixer.SetFloat("MusicVol", gm.musicVol);
+        // The stored volumes are the options sliders' 0..1 values; the mixers take decibels.
+        sfxMixer.SetFloat("SFXVol", Mathf.Log10(gm.sfxVol) * 20);
+        musicMixer.SetFloat("MusicVol", Mathf.Log10(gm.musicVol) * 20);
 
         bonemeal.SetActive(true);
         canvasLoader.SetActive(false);

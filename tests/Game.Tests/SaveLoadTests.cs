@@ -110,8 +110,10 @@ public class SaveLoadTests : World
         Assert.True(opening.bonemeal.activeSelf);
         Assert.False(opening.canvasLoader.activeSelf);
 
-        gm.musicVol = -8;
+        gm.musicVol = 0.1f;
+        gm.sfxVol = 1;
         opening.LoadGame();
-        Assert.True(gm.musicMixer.GetFloat("MusicVol", out float music) && music == -8);
+        Assert.True(gm.musicMixer.GetFloat("MusicVol", out float music) && Mathf.Abs(music + 20) < 1e-3f);
+        Assert.True(gm.sfxMixer.GetFloat("SFXVol", out float sfx) && sfx == 0);
     }
 }
