@@ -172,7 +172,7 @@ public class CutsceneManager : MonoBehaviour
         // stops.
         if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Space))
         {
-            if (canProgressText == true)
+            if (canProgressText == true && isSkipping == false)
             {
                 counter++;
                 NextSentence();

@@ -10,9 +10,16 @@ public class FadeTrigger : MonoBehaviour {
 
     public Collider thisCollider;
 
+    private bool isFading;
+
     private void OnTriggerEnter(Collider other)
     {
-        StartCoroutine(AudioFadeOut());
+        // One fade only, so later entries do not speed it up.
+        if (!isFading)
+        {
+            isFading = true;
+            StartCoroutine(AudioFadeOut());
+        }
     }
 
     private IEnumerator AudioFadeOut() {

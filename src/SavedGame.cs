@@ -58,9 +58,9 @@ public class SavedGame : MonoBehaviour
         formatter.Serialize(saveFile, saveGameData);
         saveFile.Close();
 
-        if(gm.langType == 0)
+        if(gm.langType < gameWasSaved.Length)
         {
-            gameWasSaved[0].SetActive(true);
+            gameWasSaved[gm.langType].SetActive(true);
         }
     }
 }

@@ -23,9 +23,9 @@ public class Underwater : MonoBehaviour
     }
     void Update()
     {
-        // Effects are applied only when the height test disagrees with the stored flag, not on
-        // every frame.
-        if (transform.position.y < waterHeight != isUnderwater)  
+        // Effects are applied only when the height test while crouching disagrees with the stored
+        // flag, not on every frame.
+        if ((transform.position.y < waterHeight && cr.isCrouching) != isUnderwater)  
         {
             if (cr.isCrouching)
             {
