@@ -395,7 +395,8 @@ public class CutsceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as a key press but ignores canProgressText, for use from animation events.
+    /// Same as a key press but ignores canProgressText and the skip menu, for use from animation
+    /// events.
     /// </summary>
     public void AdvanceNext()
     {
