@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 to 13: firing, aiming, reloading, the gun's animation events, fire zones, sway and enemies.</summary>
+/// <summary>Firing, aiming, reloading, the gun's animation events, fire zones, sway and enemies.</summary>
 public class GunTests : World
 {
     readonly GameplayScene scene;

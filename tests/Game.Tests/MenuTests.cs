@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5 to 7: the main menu, the options and the pause menu.</summary>
+/// <summary>The main menu, the options and the pause menu.</summary>
 public class MenuTests : World
 {
     [Fact]

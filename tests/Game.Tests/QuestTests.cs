@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 to 22: interaction, doors, messages, pick-ups and the quests.</summary>
+/// <summary>Interaction, doors, messages, pick-ups and the quests.</summary>
 public class QuestTests : World
 {
     readonly GameplayScene scene;

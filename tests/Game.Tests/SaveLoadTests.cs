@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: the kept game state, saving, loading and the opening choices.</summary>
+/// <summary>The kept game state, saving, loading and the opening choices.</summary>
 public class SaveLoadTests : World
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 23 to 31: cutscenes, objectives, languages, level changes, triggers, heads, sound, underwater and movement.</summary>
+/// <summary>Cutscenes, objectives, languages, level changes, triggers, heads, sound, underwater and movement.</summary>
 public class SceneTests : World
 {
     static GameManager Gm(int langType)
