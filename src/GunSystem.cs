@@ -115,8 +115,8 @@ public class GunSystem : MonoBehaviour
             ammoTextIN.text = "";
         }
 
-        // An empty magazine shuts off firing until some trigger zone or a released R turns it back
-        // on.
+        // An empty magazine shuts off firing until a fire zone or the CanFire animation event turns
+        // it back on.
         if (ammo == 0)
         {
             canFireGun = false;
